@@ -1,0 +1,7 @@
+namespace mylib
+{
+    /// <summary>
+    /// アクションモード
+    /// </summary>
+    public enum ActionMode { Run, Swim, Fly};
+}
