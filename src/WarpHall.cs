@@ -151,8 +151,6 @@ namespace mylib {
 				}
 			}
 			p.DokanWarp(mode, warpID);
-			// Each warp object fires once and is removed after use.
-			Kill();
 			return false;
 		} //end function
 	} //end class
