@@ -42,11 +42,13 @@ namespace mylib {
 			foreach (string next in order) {
 				double limit = t.Env.ScrollXmax - 2048;
 				string now = stage(t);
+				double last = 0;
 				while (stage(t) == now) {
 					Assert.Equal(2, t.Env.Mode);
+					last = t.Env.ScrollLeft;
 					t.Run(1);
 				}
-				Assert.True(limit > 0);
+				Assert.True(last > limit && limit > 0);
 				Assert.Equal(next, stage(t));
 			}
 		}
