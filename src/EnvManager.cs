@@ -228,7 +228,6 @@ namespace mylib {
 		// 画像。img/…を一度だけ読む
 
 		public int GetImageID(string str) {
-			if (str == null) { return 0; }
 			if (imageIDs.ContainsKey(str)) { return (int)imageIDs[str]; }
 			int n = 0;
 			string path = Path.Combine(codeBase, str);
@@ -310,10 +309,16 @@ namespace mylib {
 			}
 		}
 		public int GetWorldNumber() {
-			return int.Parse(Regex.Match(stageName, @"(\d+)-(\d+)").Groups[1].Value);
+			return stageNumber(1);
 		}
 		public int GetAreaNumber() {
-			return int.Parse(Regex.Match(stageName, @"(\d+)-(\d+)").Groups[2].Value);
+			return stageNumber(2);
+		}
+		/// <summary>
+		/// ステージファイル名 stage<ワールド>-<エリア>.txt の番号
+		/// </summary>
+		private int stageNumber(int n) {
+			return int.Parse(Regex.Match(stageName, @"(\d+)-(\d+)").Groups[n].Value);
 		}
 		public int GetStageMode() {
 			return mode;
