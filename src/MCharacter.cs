@@ -168,8 +168,6 @@ namespace mylib {
 		/// 基本の歩き：xMoveで歩き、壁で振り返り、重力で落ちて床に立つ
 		/// </summary>
 		protected void basicMove() {
-			oldX = x;
-			oldY = y;
 			if (moveX()) { xMove = -xMove; }
 			if (xMove != 0) { hFace = (xMove > 0) ? 1 : -1; }
 			yMove += yAccel;

@@ -69,8 +69,6 @@ namespace mylib {
 
 		public override bool Action() {
 			innerTimer++;
-			oldX = x;
-			oldY = y;
 			//横：走る、Bでダッシュ
 			double max = (pad.ButtonB != 0) ? 6 : 3;
 			if (pad.X != 0) {
