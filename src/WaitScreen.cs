@@ -181,24 +181,22 @@ namespace mylib {
 			float w, h;
 
 			s = "WORLD " + manager.GetWorldNumber() + " - " + manager.GetAreaNumber();
-			// Here w holds the font height and h holds the text width; the lines below use them
-			// that way.
-			w = infoFont.Height;
-			h = g.MeasureString(s, infoFont).Width;
+			h = infoFont.Height;
+			w = g.MeasureString(s, infoFont).Width;
 			g.DrawString(s, infoFont, Brushes.White,
-				(float) ((manager.ScreenWidth - h) / 2),
+				(float) ((manager.ScreenWidth - w) / 2),
 				(float) (manager.ScreenHeight * 0.4));
 			//プレーヤー1とその残機
 			String ls = p.Life > 15 ? "人大杉" : "" + p.Life;
 			s = "   x   " + ls;
 			float lw = g.MeasureString(s, infoFont).Width;
 			g.DrawString(s, infoFont, Brushes.White,
-				(float)((manager.ScreenWidth - h) / 2 + h - lw),
-				(float)(manager.ScreenHeight * 0.6 + w / 2));
+				(float)((manager.ScreenWidth - w) / 2 + w - lw),
+				(float)(manager.ScreenHeight * 0.6 + h / 2));
 
 			g.DrawImage(
 				manager.GetImageData(manager.GetImageID("img/PLstandR.gif")), 
-				(float)( (manager.ScreenWidth - h) / 2),
+				(float)( (manager.ScreenWidth - w) / 2),
 				(float)( (manager.ScreenHeight * 0.6 + p.SpriteHeight * manager.DrawY * 0.5)),
 				(float)(p.SpriteWidth * manager.DrawX),
 				(float)(p.SpriteHeight * manager.DrawY));
@@ -208,7 +206,7 @@ namespace mylib {
 			lw = g.MeasureString(s, infoFont).Width;
 			g.DrawString(s, infoFont, Brushes.White,
 				(float)manager.ScreenWidth - lw,
-				(float)manager.ScreenHeight - w);
+				(float)manager.ScreenHeight - h);
 
 
 
@@ -272,31 +270,31 @@ namespace mylib {
 			float w, h;
 
 			s = "  *  G A M E    O V E R  *  ";
-			w = infoFont.Height;
-			h = g.MeasureString(s, infoFont).Width;
+			h = infoFont.Height;
+			w = g.MeasureString(s, infoFont).Width;
 			g.DrawString(s, infoFont, Brushes.White,
-				(float) ((manager.ScreenWidth - h) / 2),
+				(float) ((manager.ScreenWidth - w) / 2),
 				(float) (manager.ScreenHeight * 0.4));
 
 			//スコア
 			String ss = "" + p.Score;
 			float hsw = g.MeasureString(ss, infoFont).Width;
 			g.DrawString("SCORE", infoFont, Brushes.White,
-				(float)((manager.ScreenWidth - h) / 2),
+				(float)((manager.ScreenWidth - w) / 2),
 				(float)(manager.ScreenHeight * 0.6));
 			g.DrawString(ss, infoFont, Brushes.White,
-				(float)((manager.ScreenWidth - h) / 2 + h - hsw),
+				(float)((manager.ScreenWidth - w) / 2 + w - hsw),
 				(float)(manager.ScreenHeight * 0.6));
 
 			//ハイスコア
 			String hs = "" + manager.HiScore;
 			hsw = g.MeasureString(hs, infoFont).Width;
 			g.DrawString("HI SCORE", infoFont, Brushes.White,
-				(float)((manager.ScreenWidth - h) / 2),
-				(float)(manager.ScreenHeight * 0.6 + w*2));
+				(float)((manager.ScreenWidth - w) / 2),
+				(float)(manager.ScreenHeight * 0.6 + h*2));
 			g.DrawString(hs, infoFont, Brushes.White,
-				(float)((manager.ScreenWidth - h) / 2 + h - hsw),
-				(float)(manager.ScreenHeight * 0.6 + w*2));
+				(float)((manager.ScreenWidth - w) / 2 + w - hsw),
+				(float)(manager.ScreenHeight * 0.6 + h*2));
 
 			return 0;
 		}
