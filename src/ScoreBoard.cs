@@ -21,8 +21,8 @@ namespace mylib {
       float hiscWidth;
       float scoreWidth;
       float timeWidth;
-      Image kinta;
-      float kintaWidth;
+      Image coinImage;
+      float coinImageWidth;
       
       public ScoreBoard(StageManager m){
       	manager = m;
@@ -44,8 +44,8 @@ namespace mylib {
       		hiscWidth=getWidth(g,   "HI-SCORE");
       		scoreWidth=getWidth(g,  "SCORE");
       		timeWidth=getWidth(g,  "TIME" );
-      		kintaWidth= getWidth(g ,"0")+5;
-      		kinta    = manager.GetImage("img/coinA.gif") ;
+      		coinImageWidth= getWidth(g ,"0")+5;
+      		coinImage    = manager.GetImage("img/coinA.gif") ;
 
       }
       private float getWidth(Graphics g,string s){
@@ -84,8 +84,8 @@ namespace mylib {
       	x = boardWidth*2/5 - w /2 + boardWidth/10 - w/2;
       	g.DrawString("COIN",font,myBrush, x, 0) ;
       	g.DrawString(""+p.Coin, font, myBrush , x + (w -l ), y) ;
-      	//kinta
-       	g.DrawImage(kinta,x,y,kintaWidth,y);
+      	//coin
+       	g.DrawImage(coinImage,x,y,coinImageWidth,y);
 
       	w = hiscWidth ;
       	x = boardWidth*4/5 - w/2;
