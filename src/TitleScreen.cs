@@ -8,10 +8,10 @@ namespace mylib{
   class TitleScreen{
     EnvManager env;
     Player pl;
-    MCharacter mm;
-    MCharacter mm2;
-    MCharacter mm3;
-    MCharacter mm4;
+    MCharacter pressButtonMessage;
+    MCharacter jumpKeyMessage;
+    MCharacter dashKeyMessage;
+    MCharacter authorMessage;
     Font infoFont;
     Font logoFont;
     Font smallFont;
@@ -56,7 +56,6 @@ namespace mylib{
     }
     void resetFont(){
       //main loop にて環境情報が有効な状態になるまでまつ。
-      int w = env.ScreenWidth;
       float h = (float)env.ScreenHeight;
       infoFont = new Font("ＭＳ ゴシック",h/25,FontStyle.Bold);
       logoFont = new Font("Impact", h/20,FontStyle.Bold);
@@ -87,20 +86,20 @@ namespace mylib{
       		//virtual playfield
       env.SetVirtualScreenSize(512,424);//サイズ指定しないと256x216  
       env.CreateStageObjects();
-	  mm = env.CenterMessage("PRESS ANY BUTTON",430,3000,logoFont);
-	  mm.XMove= xMove;
-      mm.Y = 350;
-	  mm2 = env.CenterMessage("[X] or [SHIFT] or [SPACE] - ジャンプ",
+	  pressButtonMessage = env.CenterMessage("PRESS ANY BUTTON",430,3000,logoFont);
+	  pressButtonMessage.XMove= xMove;
+      pressButtonMessage.Y = 350;
+	  jumpKeyMessage = env.CenterMessage("[X] or [SHIFT] or [SPACE] - ジャンプ",
 	    440,3000,infoFont); //小さい方 
-	  mm2.XMove = xMove ;
-      mm2.Y = 250;
-	  mm3 = env.CenterMessage("[C] or [Z] or [CTRL] - ダッシュ＆ファイアー",
+	  jumpKeyMessage.XMove = xMove ;
+      jumpKeyMessage.Y = 250;
+	  dashKeyMessage = env.CenterMessage("[C] or [Z] or [CTRL] - ダッシュ＆ファイアー",
 	    440,3000,infoFont);
-	  mm3.XMove= xMove;
-      mm3.Y = 300;
-	  mm4 = env.CenterMessage("（ ´∀｀）2004 - Sample Author <author@mail.example> 作者",
+	  dashKeyMessage.XMove= xMove;
+      dashKeyMessage.Y = 300;
+	  authorMessage = env.CenterMessage("（ ´∀｀）2004 - Sample Author <author@mail.example> 作者",
 	     400,3000,smallFont);
-	  mm4.XMove= xMove;
+	  authorMessage.XMove= xMove;
       logo.SetSize(384,170);
 	  // Wraps to the first stage after the last one.
 	  ptr = (ptr +1 ) % stage.Length ;
@@ -120,7 +119,7 @@ namespace mylib{
     	 if(env.Mozaic > 0) { env.Mozaic -= 1 ; }
       }      
       // Blinks the prompt: visible 15 frames out of every 30.
-      mm.Visible = innerTimer%30 <15;//visibility way...
+      pressButtonMessage.Visible = innerTimer%30 <15;//visibility way...
       // Player is hidden but kept at the view centre, so enemies are spawned around the camera.
       pl.X = env.ScrollLeft + env.VirtualWidth/2;	
       pl.Y = env.ScrollTop  + env.VirtualHeight/2;	
