@@ -76,7 +76,6 @@ namespace mylib {
 		}
 		//角の部分
 		int rt =  manager.GetXYPointObject(jX , y - 1 );
-		int b1 =  manager.GetXYPointObject(jX , y + charBodyHeight + yMove );
 		int b2 =  manager.GetXYPointObject(jX , y + manager.BlockHeight  ); //check for floor..
 	   //角の部分..... 下接触 
 		if((yMove > 0 ) && manager.CheckFloorBlock( b2 ) > 0 && (y+yMove)%manager.BlockHeight > manager.BlockHeight-charBodyHeight){

@@ -41,7 +41,7 @@ namespace mylib {
     }
 	 public override bool OnCollision(MCharacter m) {
       if(alive<0){return false;}
-      if(m.Mind != 0){ return false;}//forMaryo
+      if(m.Mind != Mind.Player){ return false;}//forMaryo
       //マリオ下
       if(m.YMove <0 && m.Y > y){ //ぶつかったら下撃
       	((Player)m).GetItem(1);

@@ -19,8 +19,7 @@ namespace mylib {
 		/// コンストラクタ
 		/// </summary>
 		public ZSorter() {
-			sortBuffer = new Sprite[1024+100];
-			max = 1024;
+			sortBuffer = new Sprite[max+100];
 		}
 
 		/// <summary>
