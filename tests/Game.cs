@@ -24,6 +24,10 @@ namespace mylib {
 		public Game() {
 		}
 		public Player P { get { return Env.GetPlayerObject(); } }
+		/// <summary>
+		/// 読んでいるステージ（"1-1"など）
+		/// </summary>
+		public string Area { get { return Env.GetWorldNumber() + "-" + Env.GetAreaNumber(); } }
 		public void Run(int frames) {
 			for (int i = 0; i < frames; i++) { Env.Action(g); }
 		}

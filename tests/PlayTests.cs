@@ -49,7 +49,7 @@ namespace mylib {
 				t.Stand(g.X, 11);
 				t.Run(1);
 				Assert.Equal(1, t.Env.Mode);
-				Assert.Equal(cases[i, 1], t.Env.GetWorldNumber() + "-" + t.Env.GetAreaNumber());
+				Assert.Equal(cases[i, 1], t.Area);
 			}
 		}
 

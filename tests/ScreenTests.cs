@@ -2,10 +2,6 @@ using System.Windows.Forms;
 using Xunit;
 namespace mylib {
 	public class ScreenTests {
-		static string stage(Game t) {
-			return t.Env.GetWorldNumber() + "-" + t.Env.GetAreaNumber();
-		}
-
 		[Fact]
 		public void LogoLeadsToTitleDemo() {
 			Game t = new Game();
@@ -14,7 +10,7 @@ namespace mylib {
 			t.Run(150);
 			Assert.Equal(2, t.Env.Mode);
 			t.Run(1);
-			Assert.Equal("1-1", stage(t));
+			Assert.Equal("1-1", t.Area);
 		}
 
 		[Fact]
@@ -28,7 +24,7 @@ namespace mylib {
 			t.Hold(Keys.C, 1);
 			Assert.Equal(1, t.Env.Mode);	//インフォ画面
 			Assert.Equal(3, t.P.Life);
-			Assert.Equal("1-1", stage(t));
+			Assert.Equal("1-1", t.Area);
 			t.Run(90);
 			Assert.Equal(0, t.Env.Mode);
 		}
@@ -41,15 +37,15 @@ namespace mylib {
 				"4-1", "4-2", "4-3", "1-1" };
 			foreach (string next in order) {
 				double limit = t.Env.ScrollXmax - 2048;
-				string now = stage(t);
+				string now = t.Area;
 				double last = 0;
-				while (stage(t) == now) {
+				while (t.Area == now) {
 					Assert.Equal(2, t.Env.Mode);
 					last = t.Env.ScrollLeft;
 					t.Run(1);
 				}
 				Assert.True(last > limit && limit > 0);
-				Assert.Equal(next, stage(t));
+				Assert.Equal(next, t.Area);
 			}
 		}
 	}
